@@ -1,0 +1,57 @@
+using ScriptableObjectUtility.Events;
+
+using Sirenix.OdinInspector;
+
+using UnityEngine;
+
+/// <summary>
+/// ExecuteInEditMode lets Awake set player in the editor before the gizmo reads its position.
+/// </summary>
+[RequireComponent(typeof(Shape.Gameplay.Player)), ExecuteInEditMode]
+internal sealed class MissedShapeHandler : MonoBehaviour
+{
+	private const int MaxShapesInBox = 3;
+
+	[SerializeField, DrawWithUnity] private float boxOffsetY = -1;
+
+	[SerializeField, DrawWithUnity] private float boxHeight = 1;
+
+	[SerializeField, HideInInspector] private ContactFilter2D boxFilter;
+
+	[SerializeField] private LayerMask boxMask;
+
+	[SerializeField] private GameEvent missedShapeEvent;
+
+	private Shape.Gameplay.Player player;
+
+	private void Awake() => player = GetComponent<Shape.Gameplay.Player>();
+
+	private void OnDrawGizmosSelected()
+	{
+		Gizmos.color = Color.yellow;
+
+		// Half the visible width: orthographicSize is half the height, times aspect; e.g. size 5
+		// and aspect 0.5 give 2.5.
+		float camRemapSize = Camera.main.orthographicSize * Camera.main.aspect;
+		float y = player.transform.position.y;
+		Vector2 camPos = Camera.main.transform.position;
+		// Top edge sits boxOffsetY from the player's y and spans the camera width; the box extends
+		// boxHeight below it.
+		Vector2 pointA = camPos + new Vector2(-camRemapSize, y + boxOffsetY);
+		Vector2 pointB = camPos + new Vector2(camRemapSize, y + boxOffsetY);
+		Vector2 pointC = pointA;
+		Vector2 pointD = pointB;
+		pointC.y -= boxHeight;
+		pointD.y -= boxHeight;
+
+		Gizmos.DrawLine(pointA, pointB);
+		Gizmos.DrawLine(pointA, pointC);
+		Gizmos.DrawLine(pointB, pointD);
+		Gizmos.DrawLine(pointC, pointD);
+	}
+
+	/// <summary>
+	/// Resets the hidden filter whenever the inspector changes.
+	/// </summary>
+	private void OnValidate() => boxFilter.NoFilter();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace UnityEngine.UI.Extensions.Examples
+{
+}
