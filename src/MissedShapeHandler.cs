@@ -24,12 +24,30 @@ internal sealed class MissedShapeHandler : MonoBehaviour
 
 	private Shape.Gameplay.Player player;
 
+	private readonly Collider2D[] shapesInBox = new Collider2D[MaxShapesInBox];
+
 	private void Awake() => player = GetComponent<Shape.Gameplay.Player>();
 
-	private void OnDrawGizmosSelected()
+	/// <summary>
+	/// Each shape of the player's own that falls into the box below it counts as missed, once.
+	/// </summary>
+	private void Update()
 	{
-		Gizmos.color = Color.yellow;
+		GetBox(out Vector2 pointA, out _, out _, out Vector2 pointD);
+		int count = Physics2D.OverlapArea(pointA, pointD, boxFilter, shapesInBox);
+		for (int i = 0; i < count; i++)
+		{
+			Shape.Gameplay.ShapeMover shape = shapesInBox[i].GetComponent<Shape.Gameplay.ShapeMover>();
+			if (shape && shape.MatchesPlayer && !shape.WasMissed)
+			{
+				shape.WasMissed = true;
+				missedShapeEvent.Raise();
+			}
+		}
+	}
 
+	private void GetBox(out Vector2 pointA, out Vector2 pointB, out Vector2 pointC, out Vector2 pointD)
+	{
 		// Half the visible width: orthographicSize is half the height, times aspect; e.g. size 5
 		// and aspect 0.5 give 2.5.
 		float camRemapSize = Camera.main.orthographicSize * Camera.main.aspect;
@@ -37,12 +55,19 @@ internal sealed class MissedShapeHandler : MonoBehaviour
 		Vector2 camPos = Camera.main.transform.position;
 		// Top edge sits boxOffsetY from the player's y and spans the camera width; the box extends
 		// boxHeight below it.
-		Vector2 pointA = camPos + new Vector2(-camRemapSize, y + boxOffsetY);
-		Vector2 pointB = camPos + new Vector2(camRemapSize, y + boxOffsetY);
-		Vector2 pointC = pointA;
-		Vector2 pointD = pointB;
+		pointA = camPos + new Vector2(-camRemapSize, y + boxOffsetY);
+		pointB = camPos + new Vector2(camRemapSize, y + boxOffsetY);
+		pointC = pointA;
+		pointD = pointB;
 		pointC.y -= boxHeight;
 		pointD.y -= boxHeight;
+	}
+
+	private void OnDrawGizmosSelected()
+	{
+		Gizmos.color = Color.yellow;
+
+		GetBox(out Vector2 pointA, out Vector2 pointB, out Vector2 pointC, out Vector2 pointD);
 
 		Gizmos.DrawLine(pointA, pointB);
 		Gizmos.DrawLine(pointA, pointC);

@@ -96,9 +96,7 @@ namespace Shape.Gameplay
 			{
 				// Sign in with Play Game Services, showing the consent dialog
 				// by setting the second parameter to isSilent=false.
-				PlayGamesPlatform.Instance.Authenticate((bool SignInCallback) =>
-				{
-				}, false);
+				PlayGamesPlatform.Instance.Authenticate(SignInCallback, false);
 			}
 		}
 	}

@@ -1,0 +1,4 @@
+namespace Shape.Gameplay
+{
+	public enum Direction { left, right }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Linq;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test launches the start's scene with prefs of its own and reads what it prints.</summary>
+public abstract class SceneTest : IDisposable
+{
+	private readonly TextWriter console = Console.Out;
+	private readonly StringWriter output = new StringWriter();
+	private readonly string prefs = Path.GetTempFileName();
+
+	protected SceneTest()
+	{
+		Console.SetOut(output);
+		PlayGamesPlatform.RefuseSignIn = false;
+		UnityEngine.Random.InitState(1);
+	}
+
+	/// <summary>Launches the game; unless firstGame, the tutorial was seen on an earlier launch.</summary>
+	protected void Launch(bool firstGame = false, bool samples = false)
+	{
+		PlayerPrefs.Path = prefs;
+		if (!firstGame)
+		{
+			PlayerPrefs.SetInt("FirstGame", 0);
+		}
+		Host.Launch(samples);
+	}
+
+	protected static void Run(params string[] lines) => Array.ForEach(lines, Host.Run);
+
+	/// <summary>What was printed since the last call.</summary>
+	protected string Printed()
+	{
+		string printed = output.ToString();
+		output.GetStringBuilder().Clear();
+		return printed;
+	}
+
+	protected static T Shown<T>(string name = null) => Engine.Shown<T>().First(c => name == null || ((Component)(object)c).name == name);
+
+	protected static bool IsShown(string name) => Engine.Shown<Transform>().Any(t => t.name == name);
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		File.Delete(prefs);
+	}
+}
