@@ -21,11 +21,11 @@ public abstract class SceneTest : IDisposable
 		UnityEngine.Random.InitState(1);
 	}
 
-	/// <summary>Launches the game; unless firstGame, the tutorial was seen on an earlier launch.</summary>
-	protected void Launch(bool firstGame = false, bool samples = false)
+	/// <summary>Launches the game, by default as if the tutorial was seen on an earlier launch.</summary>
+	protected void Launch(bool tutorialSeen = true, bool samples = false)
 	{
 		PlayerPrefs.Path = prefs;
-		if (!firstGame)
+		if (tutorialSeen)
 		{
 			PlayerPrefs.SetInt("FirstGame", 0);
 		}

@@ -121,7 +121,7 @@ namespace Shape.Gameplay
 
 		private void RemoveTutorialSymbol()
 		{
-			TutorialSymbol componentInChildren = GetComponentInChildren<TutorialSymbol>();
+			TutorialSymbol componentInChildren = GetComponentInChildren<TutorialSymbol>(true);
 			if (componentInChildren)
 			{
 				Destroy(componentInChildren.gameObject);
