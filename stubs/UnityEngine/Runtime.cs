@@ -198,9 +198,7 @@ namespace UnityEngine
 		public static Camera main => Engine.Shown<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) => this.seconds = seconds;
