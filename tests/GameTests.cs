@@ -9,14 +9,6 @@ public class GameTests : SceneTest
 {
 	private static Player Player => Player.Instance;
 
-	/// <summary>Puts a shape on the player's good collider, as a falling one would reach it.</summary>
-	private static ShapeMover Drop(Shape.API.Shape shape, float x = 0)
-	{
-		ShapeMover mover = ShapeSpawner.Instance.SpawnShape(shape);
-		mover.transform.position = Player.transform.position + new Vector3(x, 0.9f);
-		return mover;
-	}
-
 	private static Shape.API.Shape Other => SkinController.CurrentSkin.GetRandomShape(Player.currentShape.id);
 
 	private static string Text(string name) => Shown<TextMeshProUGUI>(name).text;

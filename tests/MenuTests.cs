@@ -75,7 +75,7 @@ public class MenuTests : SceneTest
 	{
 		Launch();
 		Run("click StartGame", "wait 0.1");
-		ShapeSpawner.Instance.SpawnShape(Player.Instance.currentShape).transform.position = Player.Instance.transform.position + new Vector3(0, 0.9f);
+		Drop(Player.Instance.currentShape);
 		Run("wait 0.1", "click OpenLeaderboard");
 		string printed = Printed();
 		Assert.Contains("Analytics: LeaderboardsReport LeaderboardsValue=1", printed);

@@ -13,7 +13,9 @@ public class SampleTests : SceneTest
 		Launch(samples: true);
 		Example01ScrollView view = Shown<Example01ScrollView>();
 		Assert.Equal(Enumerable.Range(0, 20).Select(i => $"Cell {i}"), view.cells.Select(cell => cell.Data.Message));
-		view.GetComponent<ScrollPositionController>().JumpToIndex(5);
+		ScrollPositionController controller = view.GetComponent<ScrollPositionController>();
+		Assert.Equal(20, controller.DataCount);
+		controller.JumpToIndex(5);
 		Assert.Equal(-2, view.cells[7].transform.localPosition.y);
 	}
 

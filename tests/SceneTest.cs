@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using GooglePlayGames;
+using Shape.Gameplay;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +41,14 @@ public abstract class SceneTest : IDisposable
 		string printed = output.ToString();
 		output.GetStringBuilder().Clear();
 		return printed;
+	}
+
+	/// <summary>Puts a shape on the player's good collider, as a falling one would reach it.</summary>
+	protected static ShapeMover Drop(Shape.API.Shape shape, float x = 0)
+	{
+		ShapeMover mover = ShapeSpawner.Instance.SpawnShape(shape);
+		mover.transform.position = Player.Instance.transform.position + new Vector3(x, 0.9f);
+		return mover;
 	}
 
 	protected static T Shown<T>(string name = null) => Engine.Shown<T>().First(c => name == null || ((Component)(object)c).name == name);
