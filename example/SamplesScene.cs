@@ -7,7 +7,7 @@ using static Host;
 
 public static class SamplesScene
 {
-	public static void Build()
+	private static void Build()
 	{
 		ScrollView<Example01Scene, Example01ScrollView, FancyScrollViewCell<Example01CellDto, FancyScrollViewNullContext>>("Example01", "Item", -8, false);
 		ScrollView<Example02Scene, Example02ScrollView, Example02ScrollViewCell>("Example02", "Cell", -4, true);
