@@ -1,6 +1,5 @@
 // The game's scene, built in code as Unity's scene loading and serializer would build it.
 using System.Linq;
-using System.Reflection;
 using ScriptableObjectUtility.Events;
 using ScriptableObjectUtility.Variables;
 using Shape.API;
@@ -16,12 +15,6 @@ public static class GameScene
 
 	private static void Build()
 	{
-		// Static events outlive a scene; a new scene starts with none of the last one's listeners.
-		foreach (FieldInfo field in typeof(Player).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.FieldType.BaseType == typeof(System.MulticastDelegate)))
-		{
-			field.SetValue(null, null);
-		}
-
 		DifficultyReference difficulty = new DifficultyReference { Value = Asset<DifficultySettings>("Difficulty") };
 		ObservedIntInstance score = Asset<ObservedIntInstance>("Score"), highscore = Asset<ObservedIntInstance>("Highscore");
 		ObservedIntInstance multiplier = Asset<ObservedIntInstance>("Multiplier"), currency = Asset<ObservedIntInstance>("Currency");

@@ -90,6 +90,20 @@ public class GameTests : SceneTest
 	}
 
 	[Fact]
+	public void AfterAReloadADeathReachesOnlyTheNewScene()
+	{
+		Launch();
+		Run("click StartGame", "wait 2.5");
+		Launch();
+		Run("click StartGame", "wait 0.1");
+		Drop(Other).transform.position += new Vector3(0, -0.5f);
+		Run("wait 0.5");
+		Assert.Equal(PlayerState.dead, Player.state);
+		Assert.Empty(Engine.Shown<ShapeMover>());
+		Assert.DoesNotContain("Error", Printed());
+	}
+
+	[Fact]
 	public void TheHighscoreIsKeptForTheNextLaunch()
 	{
 		Launch();

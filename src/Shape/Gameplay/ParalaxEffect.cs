@@ -23,6 +23,13 @@ namespace Shape.Gameplay
 			this.transform.localScale = Vector3.zero;
 		}
 
+		private void OnDestroy()
+		{
+			Player.StartGame -= new Player.PlayerEvent(StartParalax);
+			Player.DeadPlayer -= new Player.PlayerEvent(StopParalax);
+			Player.changeSide -= new Player.PlayerMoveEvent(SideChange);
+		}
+
 		private IEnumerator ScaleIn()
 		{
 			// Snaps back before each scale-in, undoing the previous run's drift.

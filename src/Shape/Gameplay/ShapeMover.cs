@@ -64,9 +64,9 @@ namespace Shape.Gameplay
 
 		public bool WasMissed { get; set; }
 
-		public void Awake()
+		public void OnEnable()
 		{
-			// Every live shape despawns when the player dies.
+			// Every live shape despawns when the player dies; OnDisable unsubscribes a pooled one.
 			Player.DeadPlayer += OOBounds;
 		}
 
@@ -112,6 +112,7 @@ namespace Shape.Gameplay
 		{
 			this.ShowTutorial = false;
 			this.WasMissed = false;
+			Player.DeadPlayer -= OOBounds;
 		}
 
 		private void OOBounds()

@@ -51,6 +51,12 @@ namespace Shape.Gameplay
             Player.DeadPlayer += StopTimer;
         }
 
+        private void OnDestroy()
+        {
+            Player.StartGame -= ResetTimers;
+            Player.DeadPlayer -= StopTimer;
+        }
+
 
         public void ResetTimers()
         {
