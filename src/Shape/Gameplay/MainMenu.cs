@@ -24,14 +24,12 @@ namespace Shape.Gameplay
 			}
 			else
 			{
-				PlayGamesPlatform.Instance.Authenticate((bool SignInCallback) =>
+				PlayGamesPlatform.Instance.Authenticate((bool success) =>
 				{
 
-					bool successs = true;
-					if (!SignInCallback)
+					if (!success)
 						return;
-					if (SignInCallback == successs)
-						Social.ShowLeaderboardUI();
+					Social.ShowLeaderboardUI();
 
 				}, false);
 			}

@@ -56,7 +56,6 @@ namespace Shape.Gameplay
 				// The leaderboard gets the scaled value, the same number shown on screen.
 				Social.ReportScore(newValue * scoreMultiplier, GPGSIds.leaderboard_highscore, (bool success) =>
 				{
-					bool successs = true;
 					if (!success)
 					{
 						Debug.LogWarning("Score report failed!");
@@ -66,7 +65,7 @@ namespace Shape.Gameplay
 							{"LeaderboardsValue",  0}
 						});
 					}
-					else if (success == successs)
+					else
 					{
 						Debug.Log("Score reported successfully");
 						Analytics.CustomEvent("LeaderboardsReport", new System.Collections.Generic.Dictionary<string, object>
