@@ -39,7 +39,7 @@ namespace Shape.Gameplay
 				LastScore.SetActive(true);
 				// Shown value is the stored count times scoreMultiplier; e.g. 12 stored with a
 				// multiplier of 10 shows 120.
-				lastScore.text = ((int)scoreMultiplier * scoreInstance.Value.Value).ToString();
+				lastScore.text = (scoreMultiplier * scoreInstance.Value.Value).ToString();
 			}
 
 			if (highscoreInstance.Value.Value.Equals(0))
@@ -52,7 +52,7 @@ namespace Shape.Gameplay
 				highScore.gameObject.SetActive(true);
 				HighScore.SetActive(true);
 				// Scaled the same way as the last score.
-				highScore.text = ((int)scoreMultiplier * highscoreInstance.Value.Value).ToString();
+				highScore.text = (scoreMultiplier * highscoreInstance.Value.Value).ToString();
 			}
 		}
 	}

@@ -92,7 +92,7 @@ namespace Shape.Gameplay
 			if (this.paralaxxing)
 			{
 				// Moves ParalaxMultiplier units per second; e.g. 2 covers 1 unit in half a second.
-				this.transform.position += new Vector3((float)this.side * this.ParalaxMultiplier * Time.deltaTime, 0, 0);
+				this.transform.position += new Vector3(this.side * this.ParalaxMultiplier * Time.deltaTime, 0, 0);
 			}
 
 		}

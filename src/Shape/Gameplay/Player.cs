@@ -158,7 +158,7 @@ namespace Shape.Gameplay
 			this.nextPos = this.transform.position;
 			// Step per frame = speed × PlayerSpeed × deltaTime; e.g. 0.025 × 100 × 0.02 = 0.05
 			// units.
-			this.nextPos.x += (float)direction * this.speed * ((DifficultySettings)difficulty).PlayerSpeed * Time.deltaTime;
+			this.nextPos.x += direction * this.speed * ((DifficultySettings)difficulty).PlayerSpeed * Time.deltaTime;
 			this.transform.position = this.nextPos;
 			// Edge checks use the current direction, so a player already past an edge and heading
 			// back is not flipped again.

@@ -105,7 +105,7 @@ namespace Shape.Gameplay
 			{
 				// Pitch rises with the multiplier; with range 0.8–1.3 and max 8, 4x gives 0.8 +
 				// 0.5 × 0.5 = 1.05.
-				PitchableSource.pitch = Mathf.Lerp(pitchRange.x, pitchRange.y, (float)multiplier.Value.Value / (float)maxMultiplier);
+				PitchableSource.pitch = Mathf.Lerp(pitchRange.x, pitchRange.y, (float)multiplier.Value.Value / maxMultiplier);
 				PitchableSource.PlayOneShot(PointUpSound);
 			}
 			// Capped, so at 8 of 8 it stays 8.
