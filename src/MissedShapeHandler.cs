@@ -50,13 +50,13 @@ internal sealed class MissedShapeHandler : MonoBehaviour
 	{
 		// Half the visible width: orthographicSize is half the height, times aspect; e.g. size 5
 		// and aspect 0.5 give 2.5.
-		float camRemapSize = Camera.main.orthographicSize * Camera.main.aspect;
+		float camHalfWidth = Camera.main.orthographicSize * Camera.main.aspect;
 		float y = player.transform.position.y;
 		Vector2 camPos = Camera.main.transform.position;
 		// Top edge sits boxOffsetY from the player's y and spans the camera width; the box extends
 		// boxHeight below it.
-		pointA = camPos + new Vector2(-camRemapSize, y + boxOffsetY);
-		pointB = camPos + new Vector2(camRemapSize, y + boxOffsetY);
+		pointA = camPos + new Vector2(-camHalfWidth, y + boxOffsetY);
+		pointB = camPos + new Vector2(camHalfWidth, y + boxOffsetY);
 		pointC = pointA;
 		pointD = pointB;
 		pointC.y -= boxHeight;

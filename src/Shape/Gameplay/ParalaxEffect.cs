@@ -9,7 +9,7 @@ namespace Shape.Gameplay
 		[SerializeField]
 		private float ParalaxMultiplier;
 		private Vector3 defaultPos;
-		private bool paralaxxing;
+		private bool paralaxing;
 		private int side = 1;
 
 		private void Awake()
@@ -55,7 +55,7 @@ namespace Shape.Gameplay
 				yield return null;
 			}
 			// Drift keeps running while shrinking and stops only after it.
-			this.paralaxxing = false;
+			this.paralaxing = false;
 			yield break;
 		}
 
@@ -76,7 +76,7 @@ namespace Shape.Gameplay
 
 		private void StartParalax()
 		{
-			this.paralaxxing = true;
+			this.paralaxing = true;
 			// Each run starts drifting right, as the player starts moving right.
 			this.SideChange(Direction.right);
 			base.StartCoroutine(this.ScaleIn());
@@ -89,7 +89,7 @@ namespace Shape.Gameplay
 
 		private void Update()
 		{
-			if (this.paralaxxing)
+			if (this.paralaxing)
 			{
 				// Moves ParalaxMultiplier units per second; e.g. 2 covers 1 unit in half a second.
 				this.transform.position += new Vector3(this.side * this.ParalaxMultiplier * Time.deltaTime, 0, 0);

@@ -108,10 +108,10 @@ namespace Shape.Gameplay
 			}
 			if (col.tag.Equals("Shape"))
 			{
-				ShapeMover component = col.GetComponent<ShapeMover>();
+				ShapeMover shape = col.GetComponent<ShapeMover>();
 				// Only a shape with a different id kills; a matching one on this collider is
 				// ignored.
-				if (component.thisShape.id != this.currentShape.id)
+				if (shape.thisShape.id != this.currentShape.id)
 				{
 					this.AudSource.PlayOneShot(this.death);
 					this.ResetPlayer();

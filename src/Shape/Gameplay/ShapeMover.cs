@@ -122,10 +122,10 @@ namespace Shape.Gameplay
 
 		private void RemoveTutorialSymbol()
 		{
-			TutorialSymbol componentInChildren = GetComponentInChildren<TutorialSymbol>(true);
-			if (componentInChildren)
+			TutorialSymbol symbol = GetComponentInChildren<TutorialSymbol>(true);
+			if (symbol)
 			{
-				Destroy(componentInChildren.gameObject);
+				Destroy(symbol.gameObject);
 			}
 		}
 	}

@@ -37,19 +37,19 @@ namespace Shape.Gameplay
             List<Skin> Skins = SkinController.mIns.Skins;
             for (int i = 0; i < Skins.Count; i++)
             {
-                GameObject cache = Instantiate(skinTemplate, ScrollablePanel);
-                SkinObjects.Add(cache);
+                GameObject card = Instantiate(skinTemplate, ScrollablePanel);
+                SkinObjects.Add(card);
                 for (int j = 0; j < Skins[i].shapes.Length; j++)
                 {
                     // The template needs at least as many image slots as the skin has shapes.
-                    cache.transform.GetChild(0).GetChild(0).GetChild(j).GetComponent<Image>().sprite = Skins[i].shapes[j].sprite;
+                    card.transform.GetChild(0).GetChild(0).GetChild(j).GetComponent<Image>().sprite = Skins[i].shapes[j].sprite;
                 }
                 
-                Transform selectButton = cache.transform.GetChild(0).GetChild(1);
+                Transform selectButton = card.transform.GetChild(0).GetChild(1);
                 // Per-iteration copy, so each listener keeps its own index instead of the shared
                 // loop variable.
-                int capturedVar = i;
-                selectButton.GetComponent<Button>().onClick.AddListener(delegate { SelectSkin(capturedVar); });        
+                int skinIndex = i;
+                selectButton.GetComponent<Button>().onClick.AddListener(delegate { SelectSkin(skinIndex); });        
                 if (i == SkinController.CurrentSelectedSkin)
                 {
                     selectButton.GetComponent<Button>().interactable = false;
@@ -59,10 +59,9 @@ namespace Shape.Gameplay
                 {
                     selectButton.GetChild(0).GetComponent<TextMeshProUGUI>().text = "Equip";
                 }
-                GameObject buttonGObject = selectButton.gameObject;
                 
-                Transform buyButton = cache.transform.GetChild(0).GetChild(2);
-                buyButton.GetComponent<Button>().onClick.AddListener(delegate { BuySkin(capturedVar); });        
+                Transform buyButton = card.transform.GetChild(0).GetChild(2);
+                buyButton.GetComponent<Button>().onClick.AddListener(delegate { BuySkin(skinIndex); });        
                 // Owned or free skins hide the price. Others show it and hide equip until bought.
                 if (SkinController.mIns.Skins[i].OwnedSkin == 1 || SkinController.mIns.Skins[i].diamondCost == 0)
                 {
@@ -71,7 +70,7 @@ namespace Shape.Gameplay
                 else
                 {
                     buyButton.GetChild(0).GetComponent<TextMeshProUGUI>().text = SkinController.mIns.Skins[i].diamondCost.ToString();
-                    buttonGObject.SetActive(false);
+                    selectButton.gameObject.SetActive(false);
                 }
             }
         }
@@ -104,7 +103,7 @@ namespace Shape.Gameplay
         {
         }
 
-        public void SelectSkin(int SelectSkin)
+        public void SelectSkin(int SkinToSelect)
         {
             // The old selection must be read before ChangeSkin so its button can be reset to
             // Equip.
@@ -114,8 +113,8 @@ namespace Shape.Gameplay
             currSelectSkinTransform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "Equip";
             
             
-            SkinController.ChangeSkin(SelectSkin);
-            Transform SelectSkinTransform = SkinObjects[SelectSkin].transform.GetChild(0).GetChild(1);
+            SkinController.ChangeSkin(SkinToSelect);
+            Transform SelectSkinTransform = SkinObjects[SkinToSelect].transform.GetChild(0).GetChild(1);
             SelectSkinTransform.GetComponent<Button>().interactable = false;
             SelectSkinTransform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "Equipped";
         }
